@@ -2,6 +2,29 @@ using System.Drawing;
 
 namespace BELRERIX
 {
+    public struct PT
+    {
+        public int x;
+        public int y;
+        public PT(int X, int Y)
+        {
+            x = X;
+            y = Y;
+        }
+    }
+    //---------------------
+    public struct PTrgb
+    {
+        public int x, y;
+        public int r, g, b;
+    }
+    //---------------------
+    public struct PTxyval
+    {
+        public int x, y;
+        public double value;
+    }
+    //---------------------
     public enum ThumbCaptionType
     {
         Nothing,
