@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Windows.Forms;
 
 namespace BELRERIX
@@ -53,16 +54,25 @@ namespace BELRERIX
 		/// </summary>
 		public FRM_Preferences	frmPreferences;
 		
+		/// <summary>
+		/// The open scan, and n: the view shows every n-th pixel of every n-th row.
+		/// </summary>
+		ImageFile		imageFile;
+		int				viewScale						= 1;
+		
 		public TextBox		TBX_Output;
 		public TextBox		TBX_Errors;
 		public RadioButton	RBN_Automatic;
 		private RadioButton	RBN_Manual;
 		private MenuStrip	MSP_Main;
 		private ToolStripMenuItem fileToolStripMenuItem;
+		private ToolStripMenuItem openImageToolStripMenuItem;
 		private ToolStripMenuItem preferencesToolStripMenuItem;
 		private ToolStripMenuItem exitToolStripMenuItem;
 		private Panel		PNL_Controls;
 		private FlowLayoutPanel PNL_Thumbs;
+		private Panel		PNL_Image;
+		private PictureBox	PBX_Image;
 		private TabControl	TAB_Messages;
 		private TabPage		TBP_Output;
 		private TabPage		TBP_Errors;
@@ -164,6 +174,84 @@ namespace BELRERIX
 			}
 		}
 		
+		void openImageToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			OpenFileDialog	openFileDialog	= new OpenFileDialog();
+			openFileDialog.Title			= "Select a scan image";
+			openFileDialog.InitialDirectory	= sourceImageDirectory;
+			if (openFileDialog.ShowDialog() == DialogResult.OK) {
+				OpenImage(openFileDialog.FileName);
+			}
+			openFileDialog.Dispose();
+		}
+		
+		/// <summary>
+		/// Closes the scan open before, then reads fileName: .tif and .ppm directly, any other
+		/// format through gdal_translate. A landscape scan is read turned a quarter turn unless
+		/// Never Rotate is on. A scan that fails to load shows nothing; ImageFile says why.
+		/// </summary>
+		public bool OpenImage(string fileName) {
+			if (imageFile != null) {
+				imageFile.CloseFiles();
+			}
+			PBX_Image.Image		= null;
+			imageFile			= new ImageFile(this);
+			if (!imageFile.LoadFile(fileName, GDALtools.GDAL_Translate)) {
+				imageFile.CloseFiles();
+				imageFile		= null;
+				return false;
+			}
+			imageFile.needRotation	= !noRotation && imageFile.Width > imageFile.Height;
+			
+			// n is the smallest whole number that keeps the longer side within 1000 pixels.
+			viewScale			= Math.Max(1, (Math.Max(imageFile.Width, imageFile.Height) + 999) / 1000);
+			PBX_Image.Image		= SwathBitmap(new Rectangle(0, 0, ViewWidth, ViewHeight), viewScale);
+			PBX_Image.Size		= PBX_Image.Image.Size;
+			TBX_Output.AppendText("Opened: " + fileName + "  " + ViewWidth + " x " + ViewHeight
+				+ (imageFile.needRotation ? "  turned" : "  not turned") + Environment.NewLine);
+			return true;
+		}
+		
+		/// <summary>
+		/// The size of the open scan as it is shown, turned or not.
+		/// </summary>
+		int ViewWidth {
+			get { return imageFile.needRotation ? imageFile.Height : imageFile.Width; }
+		}
+		int ViewHeight {
+			get { return imageFile.needRotation ? imageFile.Width : imageFile.Height; }
+		}
+		
+		/// <summary>
+		/// Copies every n-th pixel of every n-th row of a rectangle of the shown scan into a new
+		/// Bitmap, written as 24-bit pixels through ImageFile.LockBitmap. The Bitmap itself is 32-bit
+		/// because Mono shows no Format24bppRgb bitmap larger than about 200 x 200. The rows are read
+		/// in bands of whole swaths, so a large scan is never held whole in memory.
+		/// </summary>
+		unsafe Bitmap SwathBitmap(Rectangle rect, int n) {
+			Bitmap	bmp		= new Bitmap((rect.Width + n - 1) / n, (rect.Height + n - 1) / n, PixelFormat.Format32bppRgb);
+			int		band	= Math.Max(1, 4000000 / ViewWidth / n) * n;
+			
+			imageFile.LockBitmap(bmp);
+			for (int top = 0; top < rect.Height; top += band) {
+				int		rows	= Math.Min(band, rect.Height - top);
+				Pixel[,] swath	= imageFile.ExtractSwath(rect.Top + top, rows);
+				if (swath == null) {
+					break;
+				}
+				for (int i = 0; i < rows; i += n) {
+					for (int j = 0; j < rect.Width; j += n) {
+						ImageFile.Pixel* pixel	= imageFile.PixelAt(j / n, (top + i) / n);
+						pixel->red		= swath[i, rect.Left + j].red;
+						pixel->green	= swath[i, rect.Left + j].green;
+						pixel->blue		= swath[i, rect.Left + j].blue;
+					}
+				}
+			}
+			imageFile.UnlockBitmap(bmp, imageFile.bitmapData);
+			return bmp;
+		}
+		
 		void preferencesToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			frmPreferences	= new FRM_Preferences(this);
@@ -179,12 +267,15 @@ namespace BELRERIX
 		{
 			this.MSP_Main = new System.Windows.Forms.MenuStrip();
 			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.openImageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.preferencesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.PNL_Controls = new System.Windows.Forms.Panel();
 			this.RBN_Manual = new System.Windows.Forms.RadioButton();
 			this.RBN_Automatic = new System.Windows.Forms.RadioButton();
 			this.PNL_Thumbs = new System.Windows.Forms.FlowLayoutPanel();
+			this.PNL_Image = new System.Windows.Forms.Panel();
+			this.PBX_Image = new System.Windows.Forms.PictureBox();
 			this.TAB_Messages = new System.Windows.Forms.TabControl();
 			this.TBP_Output = new System.Windows.Forms.TabPage();
 			this.TBX_Output = new System.Windows.Forms.TextBox();
@@ -192,6 +283,8 @@ namespace BELRERIX
 			this.TBX_Errors = new System.Windows.Forms.TextBox();
 			this.MSP_Main.SuspendLayout();
 			this.PNL_Controls.SuspendLayout();
+			this.PNL_Image.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.PBX_Image)).BeginInit();
 			this.TAB_Messages.SuspendLayout();
 			this.TBP_Output.SuspendLayout();
 			this.TBP_Errors.SuspendLayout();
@@ -207,10 +300,17 @@ namespace BELRERIX
 			// fileToolStripMenuItem
 			// 
 			this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+									this.openImageToolStripMenuItem,
 									this.preferencesToolStripMenuItem,
 									this.exitToolStripMenuItem});
 			this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
 			this.fileToolStripMenuItem.Text = "File";
+			// 
+			// openImageToolStripMenuItem
+			// 
+			this.openImageToolStripMenuItem.Name = "openImageToolStripMenuItem";
+			this.openImageToolStripMenuItem.Text = "Open Image...";
+			this.openImageToolStripMenuItem.Click += new System.EventHandler(this.openImageToolStripMenuItem_Click);
 			// 
 			// preferencesToolStripMenuItem
 			// 
@@ -258,6 +358,18 @@ namespace BELRERIX
 			this.PNL_Thumbs.Name = "PNL_Thumbs";
 			this.PNL_Thumbs.WrapContents = false;
 			// 
+			// PNL_Image
+			// 
+			this.PNL_Image.AutoScroll = true;
+			this.PNL_Image.Controls.Add(this.PBX_Image);
+			this.PNL_Image.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.PNL_Image.Name = "PNL_Image";
+			// 
+			// PBX_Image
+			// 
+			this.PBX_Image.Location = new System.Drawing.Point(0, 0);
+			this.PBX_Image.Name = "PBX_Image";
+			// 
 			// TAB_Messages
 			// 
 			this.TAB_Messages.Controls.Add(this.TBP_Output);
@@ -302,6 +414,7 @@ namespace BELRERIX
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(900, 700);
+			this.Controls.Add(this.PNL_Image);
 			this.Controls.Add(this.PNL_Thumbs);
 			this.Controls.Add(this.TAB_Messages);
 			this.Controls.Add(this.PNL_Controls);
@@ -313,6 +426,9 @@ namespace BELRERIX
 			this.MSP_Main.PerformLayout();
 			this.PNL_Controls.ResumeLayout(false);
 			this.PNL_Controls.PerformLayout();
+			this.PNL_Image.ResumeLayout(false);
+			this.PNL_Image.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)(this.PBX_Image)).EndInit();
 			this.TAB_Messages.ResumeLayout(false);
 			this.TBP_Output.ResumeLayout(false);
 			this.TBP_Output.PerformLayout();

@@ -33,7 +33,7 @@ namespace BELRERIX
         int scanImageWidth;
         long[] scanLineOffsets;
         Bitmap bitmapProcess = new Bitmap(1,1);
-        BitmapData bitmapData;
+        public BitmapData bitmapData;
         int bitmapWidthBytes;
         int bitmapHeightBytes;
         int bitmapWidthPixels;
@@ -246,7 +246,7 @@ namespace BELRERIX
                 {33922, "ModelTiePoint"}, {34377, "Photoshop"}, {34665, "ExifIFD"}, {34735, "GeoKeyDirectory"}, {34736, "GeoDoubleParamsTag"}, {34737, "GeoAsciiParams"},
             };
             Dictionary<int,string>types = new Dictionary<int, string>() {
-                {1, "Byte"}, {2, "String"}, {3, "Short"}, {4, "Long"}, {5, "Rational"}, {6, "Signed Byte"}, {7, "8-bit chunk"}, {8, "Signed Short"},
+                {1, "Byte"}, {2, "String"}, {3, "Short"}, {4, "Long"}, {5, "Rational"}, {6, "Signed Byte"}, {7, "8-bit chunk Bytes"}, {8, "Signed Short"},
                 {9, "Signed Long"}, {10, "Signed Rational"}, {11, "Float"}, {12, "Double"},    
             };
             int rgb = 2;  //photometric
@@ -342,7 +342,7 @@ namespace BELRERIX
                     }
                     else if (type == "8-bit chunk Bytes")
                     {
-                        byteCounts = 8 * count;
+                        byteCounts = count;
                         bytes = new byte[count];
                     }
                     else if (type == "Signed Short")
