@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Xml;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -60,6 +61,14 @@ namespace BELRERIX
 		ImageFile		imageFile;
 		int				viewScale						= 1;
 		
+		/// <summary>
+		/// The marks found on the open scan, the corner of each one's search window in scan pixels,
+		/// and the skew that later searches turn their templates by.
+		/// </summary>
+		List<CMark>		marks							= new List<CMark>();
+		List<Point>		markWindows						= new List<Point>();
+		double			skewAngle;
+		
 		public TextBox		TBX_Output;
 		public TextBox		TBX_Errors;
 		public RadioButton	RBN_Automatic;
@@ -70,6 +79,8 @@ namespace BELRERIX
 		private ToolStripMenuItem preferencesToolStripMenuItem;
 		private ToolStripMenuItem exitToolStripMenuItem;
 		private Panel		PNL_Controls;
+		private Label		LBL_MarkType;
+		private ComboBox	CMB_MarkType;
 		private FlowLayoutPanel PNL_Thumbs;
 		private Panel		PNL_Image;
 		private PictureBox	PBX_Image;
@@ -85,6 +96,11 @@ namespace BELRERIX
 		public FRM_MainForm()
 		{
 			InitializeComponent();
+			// Custom and None have no template.
+			for (MarkType type = MarkType.TopTee; type <= MarkType.BotEdge; type++) {
+				CMB_MarkType.Items.Add(type);
+			}
+			CMB_MarkType.SelectedIndex	= 0;
 			GDALtools.AddBinToPath();
 			if (File.Exists(preferencesXMLFile)) {
 				ReadPreferences();
@@ -165,13 +181,55 @@ namespace BELRERIX
 		}
 		
 		/// <summary>
-		/// Re-lays the panel of thumb boxes, each sizeThumbWidth x sizeThumbHeight.
+		/// Re-lays the panel of thumb boxes, each sizeThumbWidth x sizeThumbHeight: one per found
+		/// mark, its search window with a crosshair at the predicted and at the found spot, framed
+		/// in the colour of its error band.
 		/// </summary>
 		public void CreateThumbBoxes() {
 			PNL_Thumbs.Width	= sizeThumbWidth + 30;
 			while (PNL_Thumbs.Controls.Count > 0) {
 				PNL_Thumbs.Controls[0].Dispose();
 			}
+			for (int i = 0; i < marks.Count; i++) {
+				CMark	mark	= marks[i];
+				Bitmap	thumb	= new Bitmap(sizeThumbWidth, sizeThumbHeight, PixelFormat.Format32bppRgb);
+				float	scaleX	= (float)sizeThumbWidth / mark.bitmapProcess.Width;
+				float	scaleY	= (float)sizeThumbHeight / mark.bitmapProcess.Height;
+				using (Graphics g = Graphics.FromImage(thumb)) {
+					g.DrawImage(mark.bitmapProcess, 0, 0, sizeThumbWidth, sizeThumbHeight);
+					DrawCrosshair(g, predictionColor, (float)(mark.xHat - markWindows[i].X) * scaleX, (float)(mark.yHat - markWindows[i].Y) * scaleY);
+					DrawCrosshair(g, crosshairColor, (mark.xImage - markWindows[i].X) * scaleX, (mark.yImage - markWindows[i].Y) * scaleY);
+					using (Pen frame = new Pen(BandColor(mark.PixelError), 6)) {
+						g.DrawRectangle(frame, 0, 0, sizeThumbWidth - 1, sizeThumbHeight - 1);
+					}
+				}
+				PictureBox	box		= new PictureBox();
+				box.Size			= thumb.Size;
+				box.Image			= thumb;
+				PNL_Thumbs.Controls.Add(box);
+			}
+		}
+		
+		void DrawCrosshair(Graphics g, Color color, float x, float y) {
+			float	arm		= Math.Min(sizeThumbWidth, sizeThumbHeight) / 4;
+			using (Pen pen = new Pen(color, 2)) {
+				g.DrawLine(pen, x - arm, y, x + arm, y);
+				g.DrawLine(pen, x, y - arm, x, y + arm);
+			}
+		}
+		
+		/// <summary>
+		/// The error bands: up to threshold1, up to threshold2, up to threshold3, and above it.
+		/// </summary>
+		Color BandColor(double pixelError) {
+			if (pixelError <= threshold1) {
+				return threshold1Color;
+			} else if (pixelError <= threshold2) {
+				return threshold2Color;
+			} else if (pixelError <= threshold3) {
+				return threshold3Color;
+			}
+			return threshold4Color;
 		}
 		
 		void openImageToolStripMenuItem_Click(object sender, EventArgs e)
@@ -194,6 +252,10 @@ namespace BELRERIX
 			if (imageFile != null) {
 				imageFile.CloseFiles();
 			}
+			marks.Clear();
+			markWindows.Clear();
+			skewAngle			= 0;
+			CreateThumbBoxes();
 			PBX_Image.Image		= null;
 			imageFile			= new ImageFile(this);
 			if (!imageFile.LoadFile(fileName, GDALtools.GDAL_Translate)) {
@@ -210,6 +272,65 @@ namespace BELRERIX
 			TBX_Output.AppendText("Opened: " + fileName + "  " + ViewWidth + " x " + ViewHeight
 				+ (imageFile.needRotation ? "  turned" : "  not turned") + Environment.NewLine);
 			return true;
+		}
+		
+		void PBX_Image_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (imageFile != null) {
+				FindMark((MarkType)CMB_MarkType.SelectedItem, e.X * viewScale, e.Y * viewScale);
+			}
+		}
+		
+		/// <summary>
+		/// Searches a searchActualSize square around the predicted spot (x, y), in pixels of the
+		/// shown scan, for a mark of the given type; the square is moved to lie inside the scan. A
+		/// find is kept and returned; a miss is reported in TBX_Errors and gives null. Two finds in
+		/// a row of the same edge type give the skew that later searches turn their templates by.
+		/// </summary>
+		public CMark FindMark(MarkType type, int x, int y) {
+			int			width	= Math.Min(searchActualSize, ViewWidth);
+			int			height	= Math.Min(searchActualSize, ViewHeight);
+			Rectangle	window	= new Rectangle(Math.Min(Math.Max(0, x - width / 2), ViewWidth - width),
+												Math.Min(Math.Max(0, y - height / 2), ViewHeight - height), width, height);
+			bool		edge	= type >= MarkType.LeftEdge && type <= MarkType.BotEdge;
+			
+			CMark	mark		= new CMark();
+			mark.bitmapProcess	= SwathBitmap(window, 1);
+			mark.Type			= type;
+			mark.Angle			= skewAngle;
+			mark.xHat			= x;
+			mark.yHat			= y;
+			double	score		= mark.MatchPattern(mark.bitmapProcess, "");
+			if (score == 1.0E20) {
+				TBX_Errors.AppendText(imageFile.fileName + " : no " + type + " found near " + x + ", " + y + Environment.NewLine);
+				return null;
+			}
+			// An edge search finds only the coordinate across the edge.
+			mark.xImage			= (type == MarkType.TopEdge || type == MarkType.BotEdge) ? x : window.Left + mark.xSW;
+			mark.yImage			= (type == MarkType.LeftEdge || type == MarkType.RightEdge) ? y : window.Top + mark.ySW;
+			
+			string	line		= type + " at " + mark.xImage + ", " + mark.yImage + "  score " + score.ToString("F4")
+								+ "  PixelError " + mark.PixelError.ToString("F2");
+			if (edge) {
+				line			+= "  candidates:";
+				foreach (PT pt in mark.FindPossEdges(mark.bitmapProcess, "")) {
+					line		+= " " + (window.Left + pt.x) + "," + (window.Top + pt.y);
+				}
+			}
+			TBX_Output.AppendText(line + Environment.NewLine);
+			
+			// EdgeSeg's angle grows counter-clockwise on screen, CMark's Angle turns clockwise.
+			if (edge && marks.Count > 0 && marks[marks.Count - 1].Type == type) {
+				CMark	last	= marks[marks.Count - 1];
+				EdgeSeg	seg		= new EdgeSeg(new PT(last.xImage, last.yImage), new PT(mark.xImage, mark.yImage));
+				skewAngle		= seg.vertical ? 90.0 - seg.angle : -seg.angle;
+				TBX_Output.AppendText(type + " angle " + seg.angle.ToString("F3") + " degrees; skew "
+					+ skewAngle.ToString("F3") + Environment.NewLine);
+			}
+			marks.Add(mark);
+			markWindows.Add(window.Location);
+			CreateThumbBoxes();
+			return mark;
 		}
 		
 		/// <summary>
@@ -273,6 +394,8 @@ namespace BELRERIX
 			this.PNL_Controls = new System.Windows.Forms.Panel();
 			this.RBN_Manual = new System.Windows.Forms.RadioButton();
 			this.RBN_Automatic = new System.Windows.Forms.RadioButton();
+			this.LBL_MarkType = new System.Windows.Forms.Label();
+			this.CMB_MarkType = new System.Windows.Forms.ComboBox();
 			this.PNL_Thumbs = new System.Windows.Forms.FlowLayoutPanel();
 			this.PNL_Image = new System.Windows.Forms.Panel();
 			this.PBX_Image = new System.Windows.Forms.PictureBox();
@@ -328,6 +451,8 @@ namespace BELRERIX
 			// 
 			this.PNL_Controls.Controls.Add(this.RBN_Manual);
 			this.PNL_Controls.Controls.Add(this.RBN_Automatic);
+			this.PNL_Controls.Controls.Add(this.LBL_MarkType);
+			this.PNL_Controls.Controls.Add(this.CMB_MarkType);
 			this.PNL_Controls.Dock = System.Windows.Forms.DockStyle.Top;
 			this.PNL_Controls.Name = "PNL_Controls";
 			this.PNL_Controls.Size = new System.Drawing.Size(900, 32);
@@ -350,6 +475,21 @@ namespace BELRERIX
 			this.RBN_Automatic.TabIndex = 1;
 			this.RBN_Automatic.Text = "Automatic";
 			// 
+			// LBL_MarkType
+			// 
+			this.LBL_MarkType.AutoSize = true;
+			this.LBL_MarkType.Location = new System.Drawing.Point(240, 9);
+			this.LBL_MarkType.Name = "LBL_MarkType";
+			this.LBL_MarkType.Text = "Mark Type";
+			// 
+			// CMB_MarkType
+			// 
+			this.CMB_MarkType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.CMB_MarkType.Location = new System.Drawing.Point(310, 5);
+			this.CMB_MarkType.Name = "CMB_MarkType";
+			this.CMB_MarkType.Size = new System.Drawing.Size(120, 21);
+			this.CMB_MarkType.TabIndex = 2;
+			// 
 			// PNL_Thumbs
 			// 
 			this.PNL_Thumbs.AutoScroll = true;
@@ -369,6 +509,7 @@ namespace BELRERIX
 			// 
 			this.PBX_Image.Location = new System.Drawing.Point(0, 0);
 			this.PBX_Image.Name = "PBX_Image";
+			this.PBX_Image.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PBX_Image_MouseClick);
 			// 
 			// TAB_Messages
 			// 
