@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Xml;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
@@ -151,9 +152,9 @@ namespace BELRERIX
 			TBX_TransformationDirectory.Text	= transformationXMLDirectory;
 			TBX_TransformedImageDirectory.Text	= transformedImageDirectory;
 			TBX_ErrorDirectory.Text				= errorDirectory;
-			TBX_Threshold1.Text			= Convert.ToString(threshold1);
-			TBX_Threshold2.Text			= Convert.ToString(threshold2);
-			TBX_Threshold3.Text			= Convert.ToString(threshold3);
+			TBX_Threshold1.Text			= Convert.ToString(threshold1, CultureInfo.InvariantCulture);
+			TBX_Threshold2.Text			= Convert.ToString(threshold2, CultureInfo.InvariantCulture);
+			TBX_Threshold3.Text			= Convert.ToString(threshold3, CultureInfo.InvariantCulture);
 			noGeoref					= thisParent.noGeoref;
 			noQA						= thisParent.noQA;
 			noRotation					= thisParent.noRotation;
@@ -255,8 +256,8 @@ namespace BELRERIX
 		
 		/// <summary>
 		/// Save and Close are disabled after a failed check and re-enabled only by a check that
-		/// passes. Close carries DialogResult.OK, so while it is enabled a click also closes the
-		/// form.
+		/// passes. Close gives the form DialogResult.OK, and so closes it, only when its own checks
+		/// pass.
 		/// </summary>
 		void BTN_Apply_Click(object sender, EventArgs e)
 		{
@@ -272,7 +273,7 @@ namespace BELRERIX
 		
 		/// <summary>
 		/// Close runs the same checks as Apply. If they fail, the button disables itself instead of
-		/// saving the values.
+		/// saving the values, and the dialog stays open.
 		/// </summary>
 		void BTN_OK_Click(object sender, EventArgs e)
 		{
@@ -280,6 +281,7 @@ namespace BELRERIX
 				BTN_Save.Enabled	= true;
 				BTN_Close.Enabled	= true;
 				MakeUpdates		();
+				DialogResult		= DialogResult.OK;
 			} else {
 				BTN_Save.Enabled	= false;
 				BTN_Close.Enabled	= false;
@@ -287,23 +289,25 @@ namespace BELRERIX
 		}
 		
 		/// <summary>
-		/// Only checks that the fields are non-empty. The number format is restricted by the
-		/// KeyPress filters, not here.
+		/// Checks that the fields are non-empty and that the numbers read as the KeyPress filters
+		/// let them be typed: digits, and for thresholds one point.
 		/// </summary>
 		bool CheckTextFields () {
-			if ( TBX_SizeThumbWidth.Text != "" &&
-				 TBX_SizeThumbHeight.Text != "" &&
-				 TBX_SizeSearchWindow.Text != "" &&
-				 TBX_Threshold1.Text != "" &&
-				 TBX_Threshold2.Text != "" &&
-				 TBX_Threshold3.Text != "" &&
+			int		size;
+			double	threshold;
+			if ( int.TryParse(TBX_SizeThumbWidth.Text, NumberStyles.None, CultureInfo.InvariantCulture, out size) &&
+				 int.TryParse(TBX_SizeThumbHeight.Text, NumberStyles.None, CultureInfo.InvariantCulture, out size) &&
+				 int.TryParse(TBX_SizeSearchWindow.Text, NumberStyles.None, CultureInfo.InvariantCulture, out size) &&
+				 double.TryParse(TBX_Threshold1.Text, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out threshold) &&
+				 double.TryParse(TBX_Threshold2.Text, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out threshold) &&
+				 double.TryParse(TBX_Threshold3.Text, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out threshold) &&
 				 TBX_SourceImagesDirectory.Text != "" &&
 				 TBX_TransformationDirectory.Text != "" &&
 				 TBX_TransformedImageDirectory.Text != "" &&
 				 TBX_ErrorDirectory.Text != "" ) {
 				return true;
 			} else {
-				MessageBox.Show("Preferences contain empty fields.");
+				MessageBox.Show("Preferences contain empty or invalid fields.");
 				return false;
 			}
 		}
@@ -457,9 +461,9 @@ namespace BELRERIX
 			sizeThumbWidth				= Convert.ToInt32(TBX_SizeThumbWidth.Text);
 			sizeThumbHeight				= Convert.ToInt32(TBX_SizeThumbHeight.Text);
 			sizeSearchWindow			= Convert.ToInt32(TBX_SizeSearchWindow.Text);
-			threshold1					= Convert.ToDouble(TBX_Threshold1.Text);
-			threshold2					= Convert.ToDouble(TBX_Threshold2.Text);
-			threshold3					= Convert.ToDouble(TBX_Threshold3.Text);
+			threshold1					= Convert.ToDouble(TBX_Threshold1.Text, CultureInfo.InvariantCulture);
+			threshold2					= Convert.ToDouble(TBX_Threshold2.Text, CultureInfo.InvariantCulture);
+			threshold3					= Convert.ToDouble(TBX_Threshold3.Text, CultureInfo.InvariantCulture);
 			sourceImageDirectory		= TBX_SourceImagesDirectory.Text;
 			transformationXMLDirectory	= TBX_TransformationDirectory.Text;
 			transformedImageDirectory	= TBX_TransformedImageDirectory.Text;
@@ -533,12 +537,14 @@ namespace BELRERIX
 		}
 		
 		/// <summary>
-		/// This path runs neither CheckDirectories nor CheckTextFields before parsing and writing.
+		/// This path runs CheckTextFields, but not CheckDirectories, before parsing and writing.
 		/// </summary>
 		void saveToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			MakeUpdates();
-			WritePreferences();
+			if ( CheckTextFields() ) {
+				MakeUpdates();
+				WritePreferences();
+			}
 		}
 		
 		void openFileToolStripMenuItem_Click(object sender, EventArgs e)
@@ -555,7 +561,12 @@ namespace BELRERIX
 				// With a null resolver, external DTDs and entities named in the chosen file are
 				// not fetched while loading.
 				xmlDoc.XmlResolver		= null;
-				xmlDoc.Load(@OpenFileDialog.FileName);
+				try {
+					xmlDoc.Load(@OpenFileDialog.FileName);
+				} catch (XmlException) {
+					MessageBox.Show("Invalid preferences XML file.");
+					return;
+				}
 
 				// A ThumbWidth element is taken as the marker of a preferences file. A file
 				// without one is rejected before the parent's path changes.
@@ -684,8 +695,8 @@ namespace BELRERIX
 		}
 		
 		/// <summary>
-		/// This path checks the folders first and the empty fields second, so the parse in
-		/// MakeUpdates sees no empty text.
+		/// This path checks the folders first and the fields second, so the parse in MakeUpdates
+		/// sees no empty or unreadable text.
 		/// </summary>
 		void BTN_Save_Click(object sender, EventArgs e)
 		{
@@ -1000,7 +1011,7 @@ namespace BELRERIX
 			// 
 			// BTN_Close
 			// 
-			this.BTN_Close.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.BTN_Close.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.BTN_Close.Location = new System.Drawing.Point(253, 501);
 			this.BTN_Close.Name = "BTN_Close";
 			this.BTN_Close.Size = new System.Drawing.Size(104, 24);

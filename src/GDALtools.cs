@@ -31,12 +31,12 @@ namespace BELRERIX
             // and machine settings stay as they are.
             string tempPath = Environment.GetEnvironmentVariable("PATH");
 
-            // This adds a separator so Dir does not merge with the last entry. For example, "C:\x"
-            // becomes "C:\x;C:\osgeo4w;".
+            // This adds the folder that holds the utilities, with a separator so it does not merge
+            // with the last entry. For example, "C:\x" becomes "C:\x;C:\osgeo4w\bin;".
             if (!tempPath.EndsWith(";"))
                 tempPath += ";";
 
-            tempPath += (Dir + ";");
+            tempPath += (GDAL_Translate.Substring(0, GDAL_Translate.LastIndexOf('\\')) + ";");
 
             Environment.SetEnvironmentVariable("PATH", tempPath, EnvironmentVariableTarget.Process);
 
@@ -95,19 +95,19 @@ namespace BELRERIX
                     dir = Drive + "\\osgeo4w64";
                 if (Directory.Exists(dir))
                 {
-                    // Dir is set as soon as the folder exists, even when this drive then fails for
-                    // lack of an executable.
+                    // Dir is set as soon as the folder exists, even when it then fails for lack of
+                    // an executable. Paths found in an earlier folder are cleared.
                     GDALtools.Dir = dir;
+                    GDALtools.GDAL_Translate = GDALtools.GDAL_Warp = null;
                     if (File.Exists(GDALtools.Dir + "\\bin\\gdal_translate.exe"))
                         GDALtools.GDAL_Translate = GDALtools.Dir + "\\bin\\gdal_translate.exe";
 
                     if (File.Exists(GDALtools.Dir + "\\bin\\gdalwarp.exe"))
                         GDALtools.GDAL_Warp = GDALtools.Dir + "\\bin\\gdalwarp.exe";
 
-                    // Both executables are required, and a failure here skips the FWTools folders
-                    // on this drive.
+                    // Both executables are required, and a failure here goes on to the next folder.
                     if (string.IsNullOrEmpty(GDALtools.GDAL_Translate) || string.IsNullOrEmpty(GDALtools.GDAL_Warp))
-                        return false;
+                        continue;
 
                     return true; // success
                 }
@@ -131,6 +131,7 @@ namespace BELRERIX
                         if (d1.Contains("FWTOOLS"))
                         {
                             GDALtools.Dir = d;
+                            GDALtools.GDAL_Translate = GDALtools.GDAL_Warp = null;
                             // The executables are looked for in the folder root first, then under
                             // bin.
                             if (File.Exists(GDALtools.Dir + "\\gdal_translate.exe"))
@@ -143,8 +144,8 @@ namespace BELRERIX
                             else if (File.Exists(GDALtools.Dir + "\\bin\\gdalwarp.exe"))
                                 GDALtools.GDAL_Warp = GDALtools.Dir + "\\bin\\gdalwarp.exe";
 
-                            // Success is reported here whether or not either executable was found.
-                            return true;  // success
+                            // Success is reported only when both executables were found.
+                            return (!string.IsNullOrEmpty(GDALtools.GDAL_Translate) && !string.IsNullOrEmpty(GDALtools.GDAL_Warp));
                         }
                     }
                 }

@@ -12,11 +12,12 @@ namespace BELRERIX.Tests
 {
 	/// <summary>
 	/// Runs an action and closes every message box it opens, so no test waits for a person.
+	/// A file dialog that it opens gets fileName typed in and is closed with its Open button.
 	/// Returns the texts of the boxes that were closed.
 	/// </summary>
 	static class Dialogs
 	{
-		public static List<string> Close(Action action)
+		public static List<string> Close(Action action, string fileName = null)
 		{
 			List<string> texts = new List<string>();
 			Timer timer = new Timer();
@@ -28,6 +29,12 @@ namespace BELRERIX.Tests
 						texts.Add((string)text.GetValue(form));
 						form.Close();
 					}
+					FieldInfo owner = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+					if (owner != null && owner.GetValue(form) is FileDialog) {
+						FileDialog dialog = (FileDialog)owner.GetValue(form);
+						Field<ComboBox>(dialog, "fileNameComboBox").Text = fileName;
+						Field<Button>(dialog, "openSaveButton").PerformClick();
+					}
 				}
 			};
 			timer.Start();
@@ -37,6 +44,11 @@ namespace BELRERIX.Tests
 				timer.Dispose();
 			}
 			return texts;
+		}
+		
+		static T Field<T>(object owner, string name)
+		{
+			return (T)typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -18,6 +19,11 @@ namespace BELRERIX.Tests
 			main.frmPreferences = new FRM_Preferences(main);
 			main.frmPreferences.Show();
 			return main.frmPreferences;
+		}
+		
+		static void MenuClick(FRM_Preferences preferences, string item)
+		{
+			((ToolStripMenuItem)preferences.MainMenuStrip.Items[0]).DropDownItems[item].PerformClick();
 		}
 		
 		static string NewFolder()
@@ -41,6 +47,7 @@ namespace BELRERIX.Tests
 			try {
 				FRM_MainForm main = new FRM_MainForm();
 				Assert.True(File.Exists(GDALtools.GDAL_Translate));
+				Assert.EndsWith(";C:\\osgeo4w\\bin;", Environment.GetEnvironmentVariable("PATH"));
 				Assert.Equal(150, main.sizeThumbWidth);
 				Assert.Equal(300, main.searchActualSize);
 				Assert.Equal(Color.FromArgb(0, 255, 0).ToArgb(), main.crosshairColor.ToArgb());
@@ -73,8 +80,11 @@ namespace BELRERIX.Tests
 				Find<TextBox>(preferences, box).Text = NewFolder();
 			}
 			Find<TextBox>(preferences, "TBX_Threshold2").Text = "";
-			Assert.Equal(new[] { "Preferences contain empty fields." }, Dialogs.Close(apply.PerformClick));
+			Assert.Equal(new[] { "Preferences contain empty or invalid fields." }, Dialogs.Close(apply.PerformClick));
 			Assert.Equal(2.5, main.threshold2);
+			Assert.Equal(new[] { "Preferences contain empty or invalid fields." }, Dialogs.Close(() => MenuClick(preferences, "saveToolStripMenuItem")));
+			Find<TextBox>(preferences, "TBX_Threshold2").Text = ".";
+			Assert.Equal(new[] { "Preferences contain empty or invalid fields." }, Dialogs.Close(apply.PerformClick));
 			
 			Find<TextBox>(preferences, "TBX_Threshold2").Text = "2.75";
 			Find<TextBox>(preferences, "TBX_SizeThumbWidth").Text = "150";
@@ -114,6 +124,63 @@ namespace BELRERIX.Tests
 			Assert.False(next.noQA);
 			Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), next.threshold3Color.ToArgb());
 			Assert.Equal(Color.Blue.ToArgb(), next.predictionColor.ToArgb());
+			
+			string broken = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+			File.WriteAllText(broken, "<PreferencesList><ThumbWidth>");
+			Assert.Equal(new[] { "Invalid preferences XML file." }, Dialogs.Close(() => MenuClick(preferences, "openFileToolStripMenuItem"), broken));
+			Assert.Equal(main.preferencesXMLFile, next.preferencesXMLFile);
+			File.Delete(broken);
+		}
+		
+		[Fact]
+		public void Thresholds_AreWrittenWithAPointWhateverTheLocale()
+		{
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try {
+				FRM_MainForm main = new FRM_MainForm();
+				FRM_Preferences preferences = OpenPreferences(main);
+				Assert.Equal("2.5", Find<TextBox>(preferences, "TBX_Threshold2").Text);
+				Find<TextBox>(preferences, "TBX_Threshold3").Text = "3.25";
+				preferences.MakeUpdates();
+				Assert.Equal(2.5, main.threshold2);
+				Assert.Equal(3.25, main.threshold3);
+			} finally {
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+		
+		[Fact]
+		public void Close_KeepsTheDialogOpenWhileChecksFail()
+		{
+			FRM_MainForm main = new FRM_MainForm();
+			FRM_Preferences preferences = main.frmPreferences = new FRM_Preferences(main);
+			int ticks = 0;
+			Timer timer = new Timer();
+			timer.Interval = 300;
+			timer.Tick += delegate {
+				timer.Stop();
+				if (++ticks == 3) {
+					preferences.Close();
+					return;
+				} else if (ticks == 2) {
+					// The dialog is still open: fill in the folders and apply, which enables Close again.
+					foreach (string box in new[] { "TBX_SourceImagesDirectory", "TBX_TransformationDirectory", "TBX_TransformedImageDirectory", "TBX_ErrorDirectory" }) {
+						Find<TextBox>(preferences, box).Text = NewFolder();
+					}
+					Find<Button>(preferences, "BTN_Apply").PerformClick();
+				}
+				Find<Button>(preferences, "BTN_Close").PerformClick();
+				timer.Start();
+			};
+			timer.Start();
+			DialogResult result = DialogResult.None;
+			var texts = Dialogs.Close(() => result = preferences.ShowDialog(main));
+			timer.Dispose();
+			Assert.Equal(2, ticks);
+			Assert.Equal(DialogResult.OK, result);
+			Assert.Single(texts);
+			Assert.Contains("Source directory doesn't exist", texts[0]);
 		}
 		
 		[Fact]
