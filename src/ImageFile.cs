@@ -113,6 +113,7 @@ namespace BELRERIX
         public bool ConvertToPPM(string fileName, string converterProc)
         {
             tempPpmName = Path.GetTempFileName();
+            File.Delete(tempPpmName);
             tempPpmName += ".ppm";
             string proc;
             string args;
@@ -171,14 +172,16 @@ namespace BELRERIX
         /// </summary>
         public bool LoadPPMFile(string fileName)
         {//assumes P6 ppm file
+            System.IO.StreamReader inLine = null;
             try
             {
-                System.IO.StreamReader inLine = new System.IO.StreamReader(fileName);
+                inLine = new System.IO.StreamReader(fileName);
                 string fileType = inLine.ReadLine();
 
                 long offset = fileType.Length + 1;
                 if (fileType != "P6")
                 {
+                    inLine.Close();
                     MessageBox.Show(fileName + "not P6 (binary rgb)");
                     return false;
                 }
@@ -208,12 +211,14 @@ namespace BELRERIX
                 scanLineOffsets = new long[scanImageHeight];
                 for (int i = 0; i < scanImageHeight; i++)
                 {
-                    scanLineOffsets[i] = offset + i * 3 * scanImageWidth;
+                    scanLineOffsets[i] = offset + (long)i * 3 * scanImageWidth;
                 }
                 return true;
             }
             catch
             {
+                if (inLine != null)
+                    inLine.Close();
                 MessageBox.Show("Couldn't open\n" + fileName);
                 return false;
             }
@@ -386,7 +391,8 @@ namespace BELRERIX
                     for (int j = 0; j < count; j++)
                     {
                         // Contains("Byte") also matches "Signed Byte", and "Long" also matches
-                        // "Signed Long", so signed and unsigned types share a read path.
+                        // "Signed Long", so signed and unsigned types share a read path; the Long
+                        // and Short reads tell them apart.
                         if (type.Contains("Byte"))
                         {
                             bytes[j] = fileStreamBinary.ReadByte();
@@ -397,7 +403,7 @@ namespace BELRERIX
                         }
                         else if (type.Contains("Long"))
                         {
-                            longs[j] = fileStreamBinary.ReadInt32();
+                            longs[j] = (type == "Long") ? (long)fileStreamBinary.ReadUInt32() : fileStreamBinary.ReadInt32();
                         }
                         else if (type.Contains("Rational"))
                         {
@@ -405,8 +411,9 @@ namespace BELRERIX
                         }
                         else if (type.Contains("Short"))
                         {
-                            // Short values are read as signed Int16 and widened into long.
-                            longs[j] = fileStreamBinary.ReadInt16();
+                            // Short values are read as unsigned, Signed Short as signed, and widened
+                            // into long.
+                            longs[j] = (type == "Short") ? (long)fileStreamBinary.ReadUInt16() : fileStreamBinary.ReadInt16();
                         }
                         else if (type.Contains("Float"))
                         {
@@ -512,7 +519,7 @@ namespace BELRERIX
                     }
                     scanLineOffsets[i] = stripOffsets[whichStrip];
                     int remainingImageLines = i - whichStrip * nstrips;
-                    scanLineOffsets[i] += remainingImageLines * scanImageWidth * 3;
+                    scanLineOffsets[i] += (long)remainingImageLines * scanImageWidth * 3;
                 }
                 return true;
             }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Xunit;
@@ -87,6 +88,28 @@ namespace BELRERIX.Tests
 			Assert.True(main.OpenImage(Scans.Save(Gradient(30, 40), ".tif", 1, true)));
 			Assert.Equal("", main.TBX_Errors.Text);
 			Assert.Equal(Color.FromArgb(60, 30, 100).ToArgb(), View(main).GetPixel(10, 5).ToArgb());
+		}
+		
+		[Theory]
+		[InlineData(".tif")]
+		[InlineData(".ppm")]
+		public void LoadFile_ReadsRowsPastTwoGigabytes(string extension)
+		{
+			string name = Scans.Large(extension, 30000, 40000);
+			try {
+				FRM_MainForm main = new FRM_MainForm();
+				main.RBN_Automatic.Checked = true;
+				ImageFile scan = new ImageFile(main);
+				Assert.True(scan.LoadFile(name, GDALtools.GDAL_Translate), main.TBX_Errors.Text);
+				Assert.Equal(40000, scan.Height);
+				FRM_MainForm.Pixel[,] rows = scan.ExtractSwath(39998, 2);
+				Assert.Equal("", main.TBX_Errors.Text);
+				Assert.Equal(255, rows[0, 0].red);
+				Assert.Equal(255, rows[1, 0].red);
+				scan.CloseFiles();
+			} finally {
+				File.Delete(name);
+			}
 		}
 	}
 }
