@@ -86,12 +86,12 @@ namespace BELRERIX
                     return (0.0);
 
                 // This is the great-circle distance in metres on a sphere of radius 6371 km, using
-                // the spherical law of cosines. Rounding can push the argument slightly above 1,
-                // and Acos then returns NaN for nearly identical points.
-                return (6371000.0 * Math.Acos(Math.Sin(latHat * Math.PI / 180) * Math.Sin(latTrue * Math.PI / 180) +
+                // the spherical law of cosines. Rounding can push the argument slightly above 1, so
+                // it is held at 1 and nearly identical points give 0, not NaN.
+                return (6371000.0 * Math.Acos(Math.Min(1.0, Math.Sin(latHat * Math.PI / 180) * Math.Sin(latTrue * Math.PI / 180) +
                                               
                                               Math.Cos(latHat * Math.PI / 180) * Math.Cos(latTrue * Math.PI / 180) * 
-                                              Math.Cos((lonHat - lonTrue) * Math.PI / 180)));
+                                              Math.Cos((lonHat - lonTrue) * Math.PI / 180))));
             }
         }
 
@@ -119,13 +119,13 @@ namespace BELRERIX
             get {return(legLength); }
             // The property setters go through SetMarkSize, so non-positive values are silently
             // ignored.
-            set {legLength = value; SetMarkSize(legLength, ticLength);}
+            set {SetMarkSize(value, ticLength);}
         }
 
         public int TicLength
         {
             get {return(ticLength); }
-            set {ticLength = value; SetMarkSize(legLength, ticLength);}
+            set {SetMarkSize(legLength, value);}
         }
 
         /// <summary>
