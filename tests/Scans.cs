@@ -26,7 +26,7 @@ namespace BELRERIX.Tests
 				}
 			}
 			using (BinaryWriter w = new BinaryWriter(File.Create(name))) {
-				Header(w, extension, bmp.Width, bmp.Height, 4, compression, iccTag);
+				Header(w, extension, bmp.Width, bmp.Height, 4, bmp.Height, compression, iccTag);
 				w.Write(rgb);
 				if (iccTag) {
 					w.Write(new byte[16]);
@@ -44,7 +44,7 @@ namespace BELRERIX.Tests
 		{
 			string name = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
 			using (BinaryWriter w = new BinaryWriter(File.Create(name))) {
-				Header(w, extension, width, height, 3, 1, false);
+				Header(w, extension, width, height, 3, height - 1, 1, false);
 				long last = w.BaseStream.Position + (long)(height - 1) * width * 3;
 				w.BaseStream.SetLength(last + width * 3);
 				w.BaseStream.Position = last - width * 3;
@@ -55,7 +55,7 @@ namespace BELRERIX.Tests
 			return name;
 		}
 		
-		static void Header(BinaryWriter w, string extension, int width, int height, int sizeType, int compression, bool iccTag)
+		static void Header(BinaryWriter w, string extension, int width, int height, int sizeType, int strip, int compression, bool iccTag)
 		{
 			if (extension == ".ppm") {
 				w.Write(System.Text.Encoding.ASCII.GetBytes("P6\n" + width + " " + height + "\n255\n"));
@@ -65,7 +65,6 @@ namespace BELRERIX.Tests
 			int extra = 8 + 2 + entries * 12 + 4;            // BitsPerSample values, strip offsets, pixels, then the ICC bytes
 			int pixels = extra + 6 + 8;
 			long length = (long)width * height * 3;
-			int strip = sizeType == 3 ? height - 1 : height;
 			w.Write((short)0x4949); w.Write((short)42); w.Write(8);
 			w.Write((short)entries);
 			Entry(w, 256, sizeType, 1, width);
