@@ -120,7 +120,6 @@ namespace BELRERIX
 
             System.IO.FileInfo fi = new System.IO.FileInfo(fileName);
             long origsize = fi.Length;
-            System.IO.Directory.GetCurrentDirectory();
             proc = converterProc;
             // The argument layout depends on whether the converter path contains "i_view"; any
             // other tool gets "-of pnm" syntax.
@@ -149,7 +148,7 @@ namespace BELRERIX
                         if (file2.Exists)
                         {
                             long currentsize = file2.Length;
-                            float fraction = (float)currentsize / (float)origsize;
+                            float fraction = (float)currentsize / origsize;
                             string.Format("{0:P} converted", fraction);
                         }
                     }
@@ -235,8 +234,7 @@ namespace BELRERIX
             string tag;
             int ushortTag;
             int ushortType;
-            // nstrips is filled from RowsPerStrip, so it counts rows per strip, not strips.
-            int nstrips = 1;  //needed in case tag not included, but usually tiffs are written with 1 strip
+            int rowsPerStrip = 1;  //needed in case tag not included, but usually tiffs are written with 1 strip
             long[] stripOffsets = new long[1];
             scanLineOffsets = new long[1];
             int byteCounts;
@@ -256,7 +254,7 @@ namespace BELRERIX
             };
             int rgb = 2;  //photometric
             int uncompressed = 1;  //compression
-            int twothreetype = 3;  //samples per pixel
+            int threeSamples = 3;  //samples per pixel
 
             try
             {
@@ -464,7 +462,7 @@ namespace BELRERIX
                         {
                             throw new InvalidDataException();
                         }
-                        nstrips = (int)longs[0];
+                        rowsPerStrip = (int)longs[0];
                     }
                     else if (tag == "Photometric" && longs[0] != rgb)
                     {
@@ -490,7 +488,7 @@ namespace BELRERIX
                         }
                         return false;
                     }
-                    else if (tag == "SamplesPerPixel" && longs[0] != twothreetype)
+                    else if (tag == "SamplesPerPixel" && longs[0] != threeSamples)
                     {
                         if (!thisParent.RBN_Automatic.Checked)
                         {
@@ -511,14 +509,14 @@ namespace BELRERIX
                 // Width * 3.
                 for (int i = 0; i < scanImageHeight; i++)
                 {
-                    int whichStrip = i / nstrips;
+                    int whichStrip = i / rowsPerStrip;
                     // Fails when the strip offsets list is shorter than the rows need.
                     if (whichStrip >= stripOffsets.Length)
                     {
                         throw new InvalidDataException();
                     }
                     scanLineOffsets[i] = stripOffsets[whichStrip];
-                    int remainingImageLines = i - whichStrip * nstrips;
+                    int remainingImageLines = i - whichStrip * rowsPerStrip;
                     scanLineOffsets[i] += (long)remainingImageLines * scanImageWidth * 3;
                 }
                 return true;
@@ -643,7 +641,7 @@ namespace BELRERIX
             Rectangle rect = new Rectangle((int)boundsF.X, (int)boundsF.Y, (int)boundsF.Width, (int)boundsF.Height);
 
             bitmapWidthBytes = (int)boundsF.Width * sizeof(Pixel);
-            // bitmapHeightBytes is computed but not read in the shown code.
+            // bitmapHeightBytes is computed but not read.
             bitmapHeightBytes = (int)boundsF.Height * sizeof(Pixel);
             bitmapWidthPixels = (int)boundsF.Width;
             bitmapHeightPixels = (int)boundsF.Height;
@@ -657,7 +655,7 @@ namespace BELRERIX
             bitmapData = bmp.LockBits(rect, ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
 
             // Get the address of the first line
-            pBase = (byte*)(void*)bitmapData.Scan0.ToPointer();
+            pBase = (byte*)bitmapData.Scan0.ToPointer();
         }
 
         /// <summary>
