@@ -21,7 +21,7 @@ namespace BELRERIX
       {
         // The negated denominator gives a positive angle when y falls as x grows; Atan's -60
         // becomes 120.
-        angle = System.Math.Atan((double)(p2.y-p1.y)/(double)(p1.x-p2.x))*180.0/System.Math.PI;
+        angle = System.Math.Atan((double)(p2.y-p1.y)/(p1.x-p2.x))*180.0/System.Math.PI;
         if(angle < -45.0)angle += 180.0;
       }
       else if(System.Math.Abs(p1.y-p2.y)>1e-10)angle = 90.0;

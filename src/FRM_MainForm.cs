@@ -117,7 +117,7 @@ namespace BELRERIX
 			{
 				XmlDocument	xmlDoc		= new XmlDocument();
 				xmlDoc.XmlResolver		= null;
-				xmlDoc.Load(@preferencesXMLFile);
+				xmlDoc.Load(preferencesXMLFile);
 				
 				sizeThumbWidth				= Convert.ToInt32(ReadElement(xmlDoc, "ThumbWidth"));
 				sizeThumbHeight				= Convert.ToInt32(ReadElement(xmlDoc, "ThumbHeight"));

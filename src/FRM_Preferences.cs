@@ -355,7 +355,7 @@ namespace BELRERIX
 		public void WritePreferences() {
 			try
 			{
-				XmlTextWriter writer = new XmlTextWriter(@thisParent.preferencesXMLFile, null);
+				XmlTextWriter writer = new XmlTextWriter(thisParent.preferencesXMLFile, null);
 	
 	            writer.Formatting = Formatting.Indented;
 	            writer.WriteStartDocument();
@@ -562,7 +562,7 @@ namespace BELRERIX
 				// not fetched while loading.
 				xmlDoc.XmlResolver		= null;
 				try {
-					xmlDoc.Load(@OpenFileDialog.FileName);
+					xmlDoc.Load(OpenFileDialog.FileName);
 				} catch (XmlException) {
 					MessageBox.Show("Invalid preferences XML file.");
 					return;

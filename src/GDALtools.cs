@@ -88,7 +88,6 @@ namespace BELRERIX
             {
                 // On each drive, osgeo4w is checked before osgeo4w64, and the tools are expected
                 // under its bin folder.
-                dir = Drive + "\\osgeo4w";
                 if (i == 0)
                     dir = Drive + "\\osgeo4w";
                 else
