@@ -164,7 +164,7 @@ namespace BELRERIX
             // GDI+ pads each 24bpp scan line to a multiple of 4 bytes. For example, width 101
             // gives 303 bytes, rounded up to 304.
             if (bitmapWidthBytes % 4 != 0)
-                bitmapWidthBytes = (int)( 4 * (bitmapWidthBytes / 4 + 1));
+                bitmapWidthBytes = 4 * (bitmapWidthBytes / 4 + 1);
 
             // The bitmap is forced to 24bpp so that the 3-byte Pixel layout (blue, green, red)
             // matches memory. pBase stays valid only until UnlockBitmap is called.
