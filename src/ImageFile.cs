@@ -115,12 +115,10 @@ namespace BELRERIX
             tempPpmName = Path.GetTempFileName();
             File.Delete(tempPpmName);
             tempPpmName += ".ppm";
-            string proc;
             string args;
 
             System.IO.FileInfo fi = new System.IO.FileInfo(fileName);
             long origsize = fi.Length;
-            proc = converterProc;
             // The argument layout depends on whether the converter path contains "i_view"; any
             // other tool gets "-of pnm" syntax.
             if (converterProc.ToLower().Contains("i_view"))
@@ -134,7 +132,7 @@ namespace BELRERIX
             thisParent.TBX_Output.AppendText("Converting: " + fileName + System.Environment.NewLine
                 + "        to: " + tempPpmName + System.Environment.NewLine);
             Cursor.Current = Cursors.WaitCursor;
-            using (System.Diagnostics.Process myp = System.Diagnostics.Process.Start(proc,args))
+            using (System.Diagnostics.Process myp = System.Diagnostics.Process.Start(converterProc,args))
             {
                 // Polls once a second until the converter exits; the UI thread is blocked
                 // meanwhile.
